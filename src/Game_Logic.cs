@@ -5,13 +5,6 @@ using UnityEngine.Advertisements;
 using System;
 using UnityEngine.UI;
 
-public enum m_BendDirection
-{
-    Left,
-    Center,
-    Right,
-}
-
 public class Game_Logic : MonoBehaviour
 {
 
