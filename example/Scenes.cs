@@ -221,6 +221,7 @@ public static class Scenes
         sound.m_ItemPickup = track("ItemPickup", 1);
         sound.m_MagnetPickup = track("MagnetPickup", 1);
         sound.m_MagnetLoop = track("MagnetLoop", 1);
+        sound.m_MagnetLoop.source.volume = 0;
         sound.MagnetDefSoundVolume = 0.5f;
         sound.m_ShieldPickup = track("ShieldPickup", 1);
         sound.m_ChestPickup = track("ChestPickup", 1);
@@ -246,7 +247,97 @@ public static class Scenes
         BuildRoad();
     }
 
+    /// <summary>Five pieces of 40 units; in each, the centre lane is safe, the side lanes hold pickups and obstacles.</summary>
     static void BuildRoad()
     {
+        RoadFastener road = Add<RoadFastener>("Road", null);
+        road.m_Speed = -1;
+        road.m_MaxSpeed = -20;
+        for (int k = 0; k < 5; k++)
+        {
+            RoadController piece = Add<RoadController>("RoadPiece" + (k + 1), road.transform);
+            At(piece.gameObject, 0, 0, 40 * k);
+            piece.direction = new Vector3(0, 0, -10);
+            Obj("GroundPiece", piece.transform);
+            Transform sets = Obj("Props", piece.transform).transform;
+            for (int i = 0; i < 2; i++) Props(k, Obj("PropSet" + (i + 1), sets, false).transform);
+        }
+    }
+
+    const float Left = -2, Centre = 0, Right = 2;
+
+    static void Props(int piece, Transform set)
+    {
+        switch (piece)
+        {
+            case 0:
+                Coins(set, Centre, 10);
+                Pickups(set, "Shield", Left, 25);
+                Pickups(set, "Magnet", Right, 25);
+                break;
+            case 1:
+                Coins(set, Centre, 10);
+                Pickups(set, "CoinPack", Left, 25);
+                Pickups(set, "Points2x", Right, 25);
+                Transform powerUps = At(Add<Power_Ups>("PowerUps", set).gameObject, Left, 0, 33).transform;
+                for (int i = 0; i < 2; i++) Item("CoinPack", powerUps, 0, 0, false);
+                break;
+            case 2:
+                Pickups(set, "RareChest", Centre, 8);
+                for (int i = 0; i < 3; i++) Item("Challenge", set, Centre, 12 + 3 * i).AddComponent<ChallengeItem>();
+                Pickups(set, "ObstacleWood", Left, 25);
+                Nested(set, "ObstacleStone", Right, 25);
+                break;
+            case 3:
+                GameObject tree = At(Add<Animator>("Tree", set).gameObject, Centre, 0, 5);
+                Item("TreeTrigger", tree.transform, 0, 0, true, "Untagged").AddComponent<TreeFall>().GetComponent<Collider>().size = new Vector3(10, 4, 1);
+                Nested(set, "Puncheable", Left, 25);
+                Item("UnderSlide", set, Right, 25).GetComponent<Collider>().center = new Vector3(0, 1.5f, 0);
+                Coins(set, Centre, 30);
+                break;
+            default:
+                Item("FallDown", set, Left, 25);
+                break;
+        }
+    }
+
+    /// <summary>A trigger box of 1 on the road, tagged with its name unless a tag is given.</summary>
+    static GameObject Item(string name, Transform parent, float x, float z, bool active = true, string tag = null)
+    {
+        GameObject go = At(Obj(name, parent, active, tag ?? name), x, 0, z);
+        Collider box = go.AddComponent<Collider>();
+        box.isTrigger = true;
+        box.center = new Vector3(0, 0.5f, 0);
+        return go;
+    }
+
+    static void Coins(Transform set, float x, float z)
+    {
+        for (int i = 0; i < 4; i++)
+        {
+            Coin coin = Add<Coin>("Coin", set);
+            coin.m_GetCoinDistance = 15;
+            At(coin.gameObject, x, 0, z + 3 * i);
+            Item("Coin", coin.transform, 0, 0);
+        }
+    }
+
+    static Transform Spawner(Transform set, string tag, float x, float z)
+    {
+        return At(Add<Spawn_Manager>(tag + "Spawner", set).gameObject, x, 0, z).transform;
+    }
+
+    /// <summary>A Spawn_Manager with two variants of the item.</summary>
+    static void Pickups(Transform set, string tag, float x, float z)
+    {
+        Transform spawner = Spawner(set, tag, x, z);
+        for (int i = 0; i < 2; i++) Item(tag, spawner, 0, 0, false);
+    }
+
+    /// <summary>A Spawn_Manager with two variants, each holding the item one level down.</summary>
+    static void Nested(Transform set, string tag, float x, float z)
+    {
+        Transform spawner = Spawner(set, tag, x, z);
+        for (int i = 0; i < 2; i++) Item(tag, Obj(tag + "Variant", spawner, false).transform, 0, 0);
     }
 }

@@ -69,9 +69,8 @@ public class DailyBonusController : MonoBehaviour
         string[] timerTime;
         TimeSpan remain = target.Subtract(Current);
 
-        // Exact equality on TotalSeconds relies on the one-second steps landing exactly on the
-        // 24-hour target.
-        if (remain.TotalSeconds == 0)
+        // The countdown ends once the one-second steps reach or pass the 24-hour target.
+        if (remain.TotalSeconds <= 0)
         {
             GetTime();
             CancelInvoke("CheckTime");

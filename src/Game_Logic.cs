@@ -256,9 +256,7 @@ public class Game_Logic : MonoBehaviour
         {
             if (GameSaves.Mission3[2] == "Jump")
             {
-                // Progress is read from Mission2Progress here, while the else branch writes
-                // Mission3Progress. A change to either counter affects when this check passes.
-                if (int.Parse(GameSaves.Mission3[3]) <= Player_Controller.instance.m_MissionJump + GameSaves.Mission2Progress)
+                if (int.Parse(GameSaves.Mission3[3]) <= Player_Controller.instance.m_MissionJump + GameSaves.Mission3Progress)
                 {
                     GameSaves.Mission3[4] = "Mission Accomplished";
                     StartCoroutine(MissionAccomplished("Mission3 Done"));
@@ -270,7 +268,7 @@ public class Game_Logic : MonoBehaviour
             }
             if (GameSaves.Mission3[2] == "Crouch")
             {
-                if (int.Parse(GameSaves.Mission3[3]) <= Player_Controller.instance.m_MissionCrouch + GameSaves.Mission2Progress)
+                if (int.Parse(GameSaves.Mission3[3]) <= Player_Controller.instance.m_MissionCrouch + GameSaves.Mission3Progress)
                 {
                     GameSaves.Mission3[4] = "Mission Accomplished";
                     StartCoroutine(MissionAccomplished("Mission3 Done"));

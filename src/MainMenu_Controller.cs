@@ -59,12 +59,6 @@ public class MainMenu_Controller : MonoBehaviour {
         
         // Loading has to come first, because every branch below reads GameSaves.
         GameSaves.Load();
-        // A counter of 5 means the five-day streak was finished, so it starts again at 0. Start
-        // tests for 5 later, so it can only see 5 if this reset did not run.
-        if (GameSaves.ChallangeDays == 5)
-        {
-            GameSaves.ChallangeDays = 0;
-        }
 
         if (GameSaves.Sound)
         {
@@ -103,11 +97,12 @@ public class MainMenu_Controller : MonoBehaviour {
         MoneyManager();
 
 
-        // Awake has already reset 5 to 0, so this branch is reached only if something else sets
-        // the counter back to 5 between Awake and Start.
+        // A counter of 5 means the five-day streak was finished: the big prize shows, and the count
+        // starts again at 0.
         if (GameSaves.ChallangeDays == 5)
         {
             m_ChallengeBigPrize.SetActive(true);
+            GameSaves.ChallangeDays = 0;
         }
 
         CheckSelectedCharecter(GameSaves.CharecterID, true);

@@ -31,66 +31,82 @@ public class ParticleManager : MonoBehaviour {
 
     public void PlayCrouchParticle()
     {
+        m_Crouch.Play();
     }
 
     public void StopCrouchParticle()
     {
+        m_Crouch.Stop();
     }
 
     public void PlayHeadPunchParticle()
     {
+        m_HeadPunch.Play();
     }
 
     public void StopHeadPunchParticle()
     {
+        m_HeadPunch.Stop();
     }
 
     public void PlayObstacleWoodParticle()
     {
+        m_ObstacleWood.Play();
     }
 
     public void StopObstacleWoodParticle()
     {
+        m_ObstacleWood.Stop();
     }
 
     public void PlayObstacleStoneParticle()
     {
+        m_ObstacleStone.Play();
     }
 
     public void StopObstacleStoneParticle()
     {
+        m_ObstacleStone.Stop();
     }
 
     public void PlayChestParticle()
     {
+        m_Chest.Play();
     }
 
     public void StopChestParticle()
     {
+        m_Chest.Stop();
     }
 
     public void PlayDoubleCoinParticle()
     {
+        m_DoubleCoin.Play();
     }
 
     public void StopDoubleCoinParticle()
     {
+        m_DoubleCoin.Stop();
     }
 
     public void PlayMagnetParticle()
     {
+        m_MagnetLoop.Play();
     }
 
     public void StopMagnetParticle()
     {
+        m_MagnetLoop.Stop();
     }
 
     public void PlayShieldParticle()
     {
+        m_ShieldLoop.Play();
     }
 
     public void StopShieldParticle()
     {
+        m_ShieldLoop.Stop();
     }
 
 

@@ -215,7 +215,7 @@ public class Player_Controller : MonoBehaviour
             col.gameObject.SetActive(false);
             Game_Logic.instance.m_ChallengeItem += 1;
 
-            StartCoroutine(Game_Logic.instance.MissionAccomplished("Item collected"));
+            StartCoroutine(Game_Logic.instance.ChallengeItemCollected("Item collected"));
         }
 
         if (col.tag == "RareChest")

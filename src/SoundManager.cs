@@ -255,12 +255,12 @@ public class SoundManager : MonoBehaviour
             return;
         }
 
-        // The step below still runs after clamping, so the final volume can exceed the target by
-        // one MagnetVolumeUpDelta.
+        // Once the set volume is reached, the fade stops there.
         if (m_MagnetLoop.source.volume >= MagnetDefSoundVolume)
         {
             m_MagnetLoop.source.volume = MagnetDefSoundVolume;
             CancelInvoke("LoopMagnetFadeOut");
+            return;
         }
 
         m_MagnetLoop.source.volume += MagnetVolumeUpDelta;

@@ -7,7 +7,7 @@ public class TreeFall : MonoBehaviour
 	{
 		anim = gameObject.GetComponentInParent<Animator>();
 	}
-	private void Upgrade()
+	private void Update()
 	{
 		if(GameSaves.GameOver && anim.GetBool("CanFall"))
 		{

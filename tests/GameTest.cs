@@ -34,9 +34,31 @@ public abstract class GameTest
         Launch();
     }
 
+    float runStart;
+
+    /// <summary>Launches and starts a run; RunAt counts from here.</summary>
+    protected Player_Controller Run(int seed = 1)
+    {
+        Launch(seed);
+        runStart = Time.time;
+        Host.Click("MainMenu_Controller.StartPlaying");
+        return Host.Find<Player_Controller>();
+    }
+
+    /// <summary>Runs frames until t seconds of game time after the run started.</summary>
+    protected void RunAt(float t)
+    {
+        Host.Wait(t - (Time.time - runStart));
+    }
+
+    protected static int Count(string name)
+    {
+        return Object.FindObjectsOfType<Transform>(false).Count(t => t.name == name);
+    }
+
     protected static GameObject Obj(string name)
     {
-        return Object.FindObjectsOfType<Transform>(true).First(t => t.name == name).gameObject;
+        return Object.FindObjectsOfType<Transform>(true).Where(t => t.name == name).OrderBy(t => !t.gameObject.activeInHierarchy).First().gameObject;
     }
 
     protected static string Text(string name)

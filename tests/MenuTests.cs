@@ -240,6 +240,19 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void J9_TheCountdownEndsInTheNextBonus()
+    {
+        Launch();
+        GameSaves.DailyChestTakeTime = DateTime.Now.AddHours(-24).AddSeconds(1.2);
+        Relaunch();
+        Assert.False(Shown("Gifts"));
+        // The game reads the clock when the countdown ends, so real time has to pass too.
+        System.Threading.Thread.Sleep(1500);
+        Host.Wait(1.5f);
+        Assert.True(Shown("Gifts"));
+    }
+
+    [Fact]
     public void J10_LeaderboardNeedsSignIn()
     {
         Launch();
