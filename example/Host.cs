@@ -78,7 +78,14 @@ public static class Host
         // The buttons of these also hide their panel.
         if (target == "MainMenu_Controller.StartPlaying") ((MainMenu_Controller)component).m_MainMenu.SetActive(false);
         if (target == "GameMenu_Controller.SaveMeButton") ((GameMenu_Controller)component)._savePanel.SetActive(false);
-        method.Invoke(component, method.GetParameters().Length == 0 ? null : new object[] { argument ?? 0 });
+        try
+        {
+            method.Invoke(component, method.GetParameters().Length == 0 ? null : new object[] { argument ?? 0 });
+        }
+        catch (TargetInvocationException e)
+        {
+            Debug.LogError(e.InnerException.ToString());
+        }
         Frames(() => { });
     }
 

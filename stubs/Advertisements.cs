@@ -15,16 +15,14 @@ namespace UnityEngine.Advertisements
     {
         public static bool ready = true;
         public static ShowResult result = ShowResult.Finished;
-        /// <summary>How many ads have been shown.</summary>
-        public static int shown;
 
         public static bool IsReady() { return ready; }
         public static bool IsReady(string placementId) { return ready; }
-        public static void Show() { shown++; }
+        public static void Show() { Debug.Log("Ad shown"); }
 
         public static void Show(string placementId, ShowOptions options)
         {
-            shown++;
+            Debug.Log("Video shown: " + result);
             options.resultCallback(result);
         }
     }

@@ -14,7 +14,6 @@ public abstract class GameTest
     {
         Advertisement.ready = true;
         Advertisement.result = ShowResult.Finished;
-        Advertisement.shown = 0;
         PlayGamesPlatform.signInFails = false;
         // As in a new process: a first launch leaves this unset.
         GameSaves.DailyChestTakeTime = default(System.DateTime);
