@@ -44,7 +44,7 @@ namespace UnityEngine
     {
         public static float gravity = -9.81f;
 
-        static IEnumerable<Collider> Colliders()
+        static Collider[] Colliders()
         {
             return Engine.components.OfType<Collider>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToArray();
         }
@@ -75,7 +75,7 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            Collider[] colliders = Colliders().ToArray();
+            Collider[] colliders = Colliders();
             foreach (Rigidbody body in Engine.components.OfType<Rigidbody>().Where(b => !b.destroyed && b.gameObject.activeInHierarchy).ToArray())
             {
                 if (body.useGravity) body.velocity.y += gravity * dt;
