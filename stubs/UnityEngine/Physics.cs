@@ -2,7 +2,6 @@
 // rigidbodies with gravity that rest on solid colliders, OnTriggerEnter and Linecast.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -44,15 +43,10 @@ namespace UnityEngine
     {
         public static float gravity = -9.81f;
 
-        static Collider[] Colliders()
-        {
-            return Engine.components.OfType<Collider>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToArray();
-        }
-
         /// <summary>True if the segment from a to b meets a solid collider whose box does not hold a.</summary>
         public static bool Linecast(Vector3 start, Vector3 end)
         {
-            foreach (Collider c in Colliders())
+            foreach (Collider c in Object.FindObjectsOfType<Collider>(false))
             {
                 if (c.isTrigger || c.Holds(start)) continue;
                 Vector3 lo = c.Min(c.transform.position), hi = c.Max(c.transform.position);
@@ -75,8 +69,8 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            Collider[] colliders = Colliders();
-            foreach (Rigidbody body in Engine.components.OfType<Rigidbody>().Where(b => !b.destroyed && b.gameObject.activeInHierarchy).ToArray())
+            Collider[] colliders = Object.FindObjectsOfType<Collider>(false);
+            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>(false))
             {
                 if (body.useGravity) body.velocity.y += gravity * dt;
                 body.velocity = body.velocity + body.force * (dt / body.mass);
