@@ -99,9 +99,15 @@ public static class Host
         return text.ToString();
     }
 
+    /// <summary>The object of that name, an active one where there is one.</summary>
+    public static Transform Named(string name)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Transform>(true).Where(t => t.name == name).OrderBy(t => !t.gameObject.activeInHierarchy).FirstOrDefault();
+    }
+
     public static string Where(string name)
     {
-        Transform t = UnityEngine.Object.FindObjectsOfType<Transform>(true).FirstOrDefault(o => o.name == name);
+        Transform t = Named(name);
         if (t == null) return name + ": not in the scene";
         Animator animator = t.GetComponent<Animator>();
         return name + " at " + t.position + ", active " + t.gameObject.activeInHierarchy + (animator == null ? "" : ", animator " + animator.state);

@@ -98,6 +98,7 @@ public static class Scenes
         }
         skins._Skins = Obj("SkinRow", null);
         skins._SelectBuy = Add<Text>("SelectBuy", characters);
+        skins._SelectBuy.text = "Select";
 
         DailyBonusController bonus = Add<DailyBonusController>("DailyBonus", ui);
         bonus.m_Timer = Obj("BonusTimer", ui, false);

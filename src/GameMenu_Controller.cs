@@ -276,6 +276,8 @@ public class GameMenu_Controller : MonoBehaviour
         _saveFillAmount = 0;
         Player_Controller.instance.PlayAnimation("Death", false);
         Player_Controller.instance.anim.Play("Run");
+        Player_Controller.instance.m_Ground.transform.position = Player_Controller.instance.m_GroundPosition;
+        Player_Controller.instance.transform.position = new Vector3(Player_Controller.instance.transform.position.x, Player_Controller.instance.m_RoadPosition.y, Player_Controller.instance.transform.position.z);
         Player_Controller.instance.m_SoundManager.PlayFootStepSound();
     }
 

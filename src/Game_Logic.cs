@@ -203,8 +203,7 @@ public class Game_Logic : MonoBehaviour
         {
             if (GameSaves.Mission2[1] == "C")
             {
-                // For the coin mission, stored progress is changed only by Die. The other kinds
-                // also copy this run's count into Mission2Progress while the goal is still unmet.
+                // For each kind, stored progress is changed only by Die; here this run's count is added to it.
                 if (int.Parse(GameSaves.Mission2[2]) <= m_MissionCoin + GameSaves.Mission2Progress)
                 {
                     GameSaves.Mission2[3] = "Mission Accomplished";
@@ -218,10 +217,6 @@ public class Game_Logic : MonoBehaviour
                     GameSaves.Mission2[3] = "Mission Accomplished";
                     StartCoroutine(MissionAccomplished("Mission2 Done"));
                 }
-                else
-                {
-                    GameSaves.Mission2Progress = m_MissionChest;
-                }
             }
             if (GameSaves.Mission2[1] == "M")
             {
@@ -230,10 +225,6 @@ public class Game_Logic : MonoBehaviour
                     GameSaves.Mission2[3] = "Mission Accomplished";
                     StartCoroutine(MissionAccomplished("Mission2 Done"));
                 }
-                else
-                {
-                    GameSaves.Mission2Progress = m_MissionMagnet;
-                }
             }
             if (GameSaves.Mission2[1] == "S")
             {
@@ -241,10 +232,6 @@ public class Game_Logic : MonoBehaviour
                 {
                     GameSaves.Mission2[3] = "Mission Accomplished";
                     StartCoroutine(MissionAccomplished("Mission2 Done"));
-                }
-                else
-                {
-                    GameSaves.Mission2Progress = m_MissionShield;
                 }
             }
         }
@@ -256,7 +243,7 @@ public class Game_Logic : MonoBehaviour
         {
             if (GameSaves.Mission3[2] == "Jump")
             {
-                if (int.Parse(GameSaves.Mission3[3]) <= Player_Controller.instance.m_MissionJump + GameSaves.Mission3Progress)
+                if (int.Parse(GameSaves.Mission3[3]) <= Player_Controller.instance.m_MissionJump)
                 {
                     GameSaves.Mission3[4] = "Mission Accomplished";
                     StartCoroutine(MissionAccomplished("Mission3 Done"));
@@ -268,7 +255,7 @@ public class Game_Logic : MonoBehaviour
             }
             if (GameSaves.Mission3[2] == "Crouch")
             {
-                if (int.Parse(GameSaves.Mission3[3]) <= Player_Controller.instance.m_MissionCrouch + GameSaves.Mission3Progress)
+                if (int.Parse(GameSaves.Mission3[3]) <= Player_Controller.instance.m_MissionCrouch)
                 {
                     GameSaves.Mission3[4] = "Mission Accomplished";
                     StartCoroutine(MissionAccomplished("Mission3 Done"));
@@ -417,7 +404,6 @@ public class Game_Logic : MonoBehaviour
         GameSaves.GameOver = true;
         GameSaves.GameStart = false;
         MainMenu_Controller.instance.MoneyManager();
-        GameMenu_Controller.instance.GameOverStats();
         GameMenu_Controller.instance.PowerUpTimerController(0, 0);
         GameMenu_Controller.instance.PowerUpTimerController(1, 0);
         GameMenu_Controller.instance.PowerUpTimerController(2, 0);
@@ -454,6 +440,7 @@ public class Game_Logic : MonoBehaviour
                 GameSaves.Mission2Progress += m_MissionShield;
             }
         }
+        GameMenu_Controller.instance.GameOverStats();
         // When all three missions are done, the score multiplier doubles. It doubles again on
         // every later death while all three stay marked as accomplished.
         if(GameSaves.Mission1[3] == "Mission Accomplished" &&

@@ -357,6 +357,11 @@ public class MainMenu_Controller : MonoBehaviour {
         MissionTexts();
         GameSaves.Save();
 
+        for (int i = 0; i < 3; i++)
+        {
+            _Cancellers[i].SetActive(true);
+            _Done[i].SetActive(false);
+        }
         m_3MissionPrize.gameObject.SetActive(false);
     }
 
@@ -370,6 +375,7 @@ public class MainMenu_Controller : MonoBehaviour {
         if(GameSaves.Mission1[3] == "Mission Accomplished" && GameSaves.Mission2[3] == "Mission Accomplished" && GameSaves.Mission3[4] == "Mission Accomplished")
         {
             GameSaves.Multiplayer *= 2;
+            GameMenu_Controller.instance.m_Multiplayer.text = GameSaves.Multiplayer.ToString() + "x";
              MissionsPrizegetter();
              GameSaves.Save();
         }
@@ -479,10 +485,10 @@ public class MainMenu_Controller : MonoBehaviour {
     /// </summary>
     public void DailyChallengeTimer()
     {
-        if (m_Currtime.Day == GameSaves.NextDailyChallenge.Day)
+        if (m_Currtime.Day == GameSaves.NextDailyChallenge.Day && !GameSaves.CanDoChallenge)
         {
             GameSaves.CanDoChallenge = true;
-
+            GameSaves.ChallengeProgress = 0;
         }
 
 
@@ -570,6 +576,7 @@ public class MainMenu_Controller : MonoBehaviour {
         Game_Logic.instance.m_Score = 0;
         Game_Logic.instance.IsShielded = false;
         Game_Logic.instance.m_IsDead = false;
+        Game_Logic.instance.m_ChallengeItem = GameSaves.ChallengeProgress;
         // Bend is set up only when a Curved World controller is present in the scene.
         if (CurvedWorld_Controller.get)
         {
@@ -624,8 +631,8 @@ public class MainMenu_Controller : MonoBehaviour {
     }
 
     /// <summary>
-    /// This only hides the skip buttons of accomplished missions. It never shows them again for a
-    /// newly drawn set.
+    /// This hides the skip buttons of accomplished missions and shows their Done marks.
+    /// MissionsPrizegetter shows the skip buttons again for a newly drawn set.
     /// </summary>
     public void MissionCancellerActive()
     {

@@ -67,6 +67,12 @@ public class Player_Controller : MonoBehaviour
 
     public GameObject m_Ground;
 
+    /// <summary>
+    /// Where the ground and the runner stand at Start; a continue after a fall puts them back.
+    /// </summary>
+    [HideInInspector]
+    public Vector3 m_GroundPosition, m_RoadPosition;
+
     private bool _timer;
     private float _TapTimer;
     private Vector2 _LastTouch;
@@ -93,6 +99,8 @@ public class Player_Controller : MonoBehaviour
         m_XPositions[0] = -m_FadeDistance;
         m_XPositions[1] = 0;
         m_XPositions[2] = m_FadeDistance;
+        m_GroundPosition = m_Ground.transform.position;
+        m_RoadPosition = transform.position;
 
         m_SoundManager = GameObject.Find("Sound_Manager").GetComponent<SoundManager>();
         m_ParticleManager = GameObject.Find("Particle_Manager").GetComponent<ParticleManager>();

@@ -149,6 +149,7 @@ public class Shop : MonoBehaviour
 				{
 					m_UpgradedX2CoinsUpgrade[j].gameObject.SetActive(true);
 				}
+				m_X2CoinsUpgradeButton.GetComponent <Button>().interactable = false;
 			}
 		}
 	}

@@ -57,7 +57,7 @@ public abstract class GameTest
 
     protected static GameObject Obj(string name)
     {
-        return Object.FindObjectsOfType<Transform>(true).Where(t => t.name == name).OrderBy(t => !t.gameObject.activeInHierarchy).First().gameObject;
+        return Host.Named(name).gameObject;
     }
 
     protected static string Text(string name)

@@ -147,6 +147,7 @@ public class MenuTests : GameTest
         Launch();
         Assert.Equal(100, GameSaves.Coins);
         Assert.True(GameSaves.PermaDoubleCoins);
+        Assert.False(Obj("X2CoinsButton").GetComponent<Button>().interactable);
     }
 
     [Fact]
@@ -178,6 +179,13 @@ public class MenuTests : GameTest
         Assert.NotEqual("Mission Accomplished", GameSaves.Mission1[3]);
         Assert.Equal(GameSaves.Mission1[3], Text("Mission1"));
         Assert.Equal(0, GameSaves.Mission1Progress);
+        Assert.True(Shown("SkipMission3") && !Shown("MissionDone3"));
+        GameSaves.Coins = 500;
+        Host.Click("MainMenu_Controller.MissionCanceller", 2);
+        Assert.Equal(0, GameSaves.Coins);
+        Assert.True(Shown("MissionDone3"));
+        Host.Click("MainMenu_Controller.StartPlaying");
+        Assert.Equal("2x", Text("Multiplier"));
     }
 
     [Fact]

@@ -263,14 +263,22 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J16_AFallDownDropsTheGround()
+    public void J16_AFallDownDropsTheGroundAndAContinueRaisesIt()
     {
-        Run();
+        Player_Controller runner = Run();
         RunAt(17.5f);
         Host.Swipe("left");
         RunAt(18.6f);
         Assert.True(GameSaves.SaveMe);
         Assert.Equal(-4.5f, Obj("Ground").transform.position.y);
+        Host.Wait(0.5f);
+        Host.Click("GameMenu_Controller.SaveMeButton");
+        Host.Swipe("right");
+        int coins = int.Parse(Text("RunCoins"));
+        Host.Wait(3.5f);
+        Assert.Equal(-0.5f, Obj("Ground").transform.position.y);
+        Assert.Equal(0, runner.transform.position.y, 2);
+        Assert.True(int.Parse(Text("RunCoins")) > coins);
     }
 
     [Fact]
@@ -314,6 +322,7 @@ public class RunTests : GameTest
         Launch();
         GameSaves.Mission1 = "1_A_1000_Run 1000 m in total".Split('_');
         GameSaves.Mission2 = "2_C_30_Collect 30 coins".Split('_');
+        GameSaves.Mission2Progress = 4;
         GameSaves.Save();
         MeetTheWood(11);
         Host.Click("GameMenu_Controller.SaveMeCancel");
@@ -323,6 +332,7 @@ public class RunTests : GameTest
         Assert.Equal(score.ToString(), Text("FinalScore"));
         Assert.Equal("8", Text("FinalCoins"));
         Assert.Equal("Collect 30 coins", Text("GameOverMission2"));
+        Assert.Equal(12f / 30, Obj("GameOverMission2Fill").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
         Assert.Equal(score, GameSaves.Mission1Progress);
         Assert.Equal(1008, GameSaves.Coins);
         Assert.Equal(score, GameSaves.Score);
@@ -335,8 +345,8 @@ public class RunTests : GameTest
         Launch();
         Assert.Equal(1008, GameSaves.Coins);
         Assert.Equal(score, GameSaves.Score);
-        Assert.Equal(8, GameSaves.Mission2Progress);
-        Assert.Equal(8f / 30, Obj("Mission2Fill").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
+        Assert.Equal(12, GameSaves.Mission2Progress);
+        Assert.Equal(12f / 30, Obj("Mission2Fill").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
     }
 
     [Fact]
@@ -406,15 +416,43 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J21_AJumpMissionCountsItsOwnProgress()
+    public void J21_AJumpMissionIsDoneAtTheRunsOwnCountOfJumps()
     {
         Launch();
         GameSaves.Mission2Progress = 5;
         GameSaves.Mission3 = "3_A_Jump_3_Jump 3 times".Split('_');
         GameSaves.Save();
         Run();
-        RunAt(0.5f);
+        Host.Swipe("up");
+        Host.Wait(2);
+        Host.Swipe("up");
+        Host.Wait(2);
         Assert.Equal("Jump 3 times", GameSaves.Mission3[4]);
+        Host.Swipe("up");
+        Assert.Equal("Mission Accomplished", GameSaves.Mission3[4]);
+    }
+
+    [Fact]
+    public void J21_EachShieldCountsOnceTowardItsMissionOverRuns()
+    {
+        Advertisement.ready = false;
+        Launch();
+        GameSaves.Mission2 = "2_S_2_Pick 2 shields".Split('_');
+        GameSaves.Save();
+        Run();
+        RunAt(2);
+        Host.Swipe("left");
+        RunAt(3);
+        Assert.Equal("Pick 2 shields", GameSaves.Mission2[3]);
+        RunAt(14.6f);
+        Assert.True(GameSaves.GameOver);
+        Assert.Equal(1, GameSaves.Mission2Progress);
+
+        Run();
+        RunAt(2);
+        Host.Swipe("left");
+        RunAt(3);
+        Assert.Equal("Mission Accomplished", GameSaves.Mission2[3]);
     }
 
     [Fact]
@@ -436,6 +474,47 @@ public class RunTests : GameTest
         Assert.True(Shown("ChallengePrize"));
         Assert.InRange(GameSaves.Coins, 1000 + 4 + 4 + 50, 1000 + 4 + 4 + 99);
         Assert.Equal("You got " + (GameSaves.Coins - 1008) + " Coins", Text("ChallengePrizeText"));
+    }
+
+    [Fact]
+    public void J8_ANewDayCountsOnlyItsOwnItems()
+    {
+        Launch();
+        GameSaves.Challenge = "2_Item_Find 2 golden eggs".Split('_');
+        GameSaves.ChallengeProgress = 2;
+        GameSaves.CanDoChallenge = false;
+        GameSaves.ChallangeDays = 1;
+        GameSaves.NextDailyChallenge = DateTime.Now;
+        GameSaves.Save();
+        Run();
+        RunAt(1);
+        Assert.True(GameSaves.CanDoChallenge);
+        Assert.Equal(0, GameSaves.ChallengeProgress);
+        Assert.Equal(1, GameSaves.ChallangeDays);
+        RunAt(9.5f);
+        Assert.Equal(2, GameSaves.ChallangeDays);
+        Assert.True(GameSaves.ChallengePrizeGiver);
+    }
+
+    [Fact]
+    public void J8_AFoundItemStaysForTheDayAndAMissedDayStartsAtZero()
+    {
+        Launch();
+        GameSaves.Challenge = "2_Item_Find 2 golden eggs".Split('_');
+        GameSaves.ChallengeProgress = 1;
+        GameSaves.Save();
+        Run();
+        RunAt(1);
+        Assert.Equal(1, GameSaves.ChallengeProgress);
+
+        GameSaves.ChallangeDays = 3;
+        GameSaves.NextDailyChallenge = DateTime.Now.AddDays(-2);
+        GameSaves.Save();
+        Run();
+        RunAt(1);
+        Assert.Equal(0, GameSaves.ChallengeProgress);
+        Assert.Equal(0, GameSaves.ChallangeDays);
+        Assert.True(GameSaves.CanDoChallenge);
     }
 
     [Fact]
