@@ -203,7 +203,8 @@ public class Game_Logic : MonoBehaviour
         {
             if (GameSaves.Mission2[1] == "C")
             {
-                // For each kind, stored progress is changed only by Die; here this run's count is added to it.
+                // For each kind, stored progress is changed only by Die; here this run's count is
+                // added to it.
                 if (int.Parse(GameSaves.Mission2[2]) <= m_MissionCoin + GameSaves.Mission2Progress)
                 {
                     GameSaves.Mission2[3] = "Mission Accomplished";
