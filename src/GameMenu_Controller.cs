@@ -311,9 +311,9 @@ public class GameMenu_Controller : MonoBehaviour
         {
             SaveFiller();
         }
-        // GetKey is true on every frame the key is held, so the scene load can be requested
-        // repeatedly.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only in the frame the key goes down, so a held key asks for the
+        // scene load once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             BackToMainMenu();
         }

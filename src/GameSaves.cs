@@ -107,9 +107,9 @@ public class GameSaves : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new PlayerDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerinfo.txt", FileMode.Open);
-            // A binder rejection or a corrupt file throws before Close, leaving the stream open
-            // and no field loaded.
+            using FileStream file = File.Open(Application.persistentDataPath + "/playerinfo.txt", FileMode.Open);
+            // A binder rejection or a corrupt file throws before Close; the using still closes the
+            // stream, and no field is loaded.
             PlayerData data = (PlayerData)bf.Deserialize(file);
             file.Close();
             SaveMe = data.SaveMe;

@@ -145,9 +145,9 @@ public class MainMenu_Controller : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // GetKey is true on every frame while the key is held, so Escape (the Android back button)
-        // quits at once.
-        if (Input.GetKey(KeyCode.Escape))
+        // Escape (the Android back button) quits at once; GetKeyDown keeps a key still held from
+        // the run's back to the menu from quitting too.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Application.Quit();
         }
@@ -479,20 +479,19 @@ public class MainMenu_Controller : MonoBehaviour {
 
 
     /// <summary>
-    /// Only the day of the month is compared, not the full date. For example, the 31st against the
-    /// 1st gives a gap of 30, which resets the streak. A next date on a later day in the same month
-    /// locks the challenge.
+    /// The dates are compared whole, across months too. A gap of more than one day resets the
+    /// streak; a next date still ahead locks the challenge.
     /// </summary>
     public void DailyChallengeTimer()
     {
-        if (m_Currtime.Day == GameSaves.NextDailyChallenge.Day && !GameSaves.CanDoChallenge)
+        if (m_Currtime.Date == GameSaves.NextDailyChallenge.Date && !GameSaves.CanDoChallenge)
         {
             GameSaves.CanDoChallenge = true;
             GameSaves.ChallengeProgress = 0;
         }
 
 
-        if (Mathf.Abs(m_Currtime.Day - GameSaves.NextDailyChallenge.Day) > 1)
+        if (Mathf.Abs((m_Currtime.Date - GameSaves.NextDailyChallenge.Date).Days) > 1)
         {
 
             GameSaves.ChallangeDays = 0;
@@ -503,7 +502,7 @@ public class MainMenu_Controller : MonoBehaviour {
         }
 
 
-        if (GameSaves.NextDailyChallenge.Day > m_Currtime.Day && GameSaves.NextDailyChallenge.Month == m_Currtime.Month)
+        if (GameSaves.NextDailyChallenge.Date > m_Currtime.Date)
         {
             GameSaves.CanDoChallenge = false;
         }
@@ -516,6 +515,7 @@ public class MainMenu_Controller : MonoBehaviour {
         // Range with integers excludes the upper bound, so the reward is 20 to 99 coins.
         int _Prize = UnityEngine.Random.Range(20, 100);
         GameSaves.Coins += _Prize;
+        MoneyManager();
         PrizeMessageBox(_Prize, "Coin");
         GameSaves.Save();
     }

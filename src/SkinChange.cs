@@ -13,9 +13,9 @@ public class SkinChange : MonoBehaviour
 	[Space(10)]
 	private Vector2 SwipeStartPos;
 	/// <summary>
-	/// The swipe threshold is 10% of screen height on either axis, e.g. 1920 px tall gives 192 px.
+	/// The swipe threshold, set in Awake, is 10% of screen height on either axis, e.g. 1920 px tall gives 192 px.
 	/// </summary>
-	private float dragDistance = Screen.height * 0.1f; 
+	private float dragDistance; 
 	public GameObject[] m_Items;
 	public int m_CurrentItemID;
 	public int This_ID;
@@ -26,6 +26,7 @@ public class SkinChange : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
+		dragDistance = Screen.height * 0.1f;
 		SetToDefaults();
 	}
 	private void Start()

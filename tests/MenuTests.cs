@@ -205,13 +205,25 @@ public class MenuTests : GameTest
         Assert.Equal(0, GameSaves.ChallengeProgress);
         Assert.Equal(DateTime.Now.Day, GameSaves.NextDailyChallenge.Day);
 
-        DateTime now = DateTime.Now;
-        if (now.Day < 28)
-        {
-            GameSaves.NextDailyChallenge = now.AddDays(1);
-            Relaunch();
-            Assert.False(GameSaves.CanDoChallenge);
-        }
+        GameSaves.NextDailyChallenge = DateTime.Now.AddDays(1);
+        Relaunch();
+        Assert.False(GameSaves.CanDoChallenge);
+
+        // Across a month's end: the 31st's open challenge stays open on the 1st, and one done on
+        // the 31st stays locked that day; neither restarts the streak.
+        MainMenu_Controller menu = Host.Find<MainMenu_Controller>();
+        GameSaves.ChallangeDays = 3;
+        GameSaves.CanDoChallenge = true;
+        GameSaves.NextDailyChallenge = new DateTime(2026, 12, 31, 20, 0, 0);
+        menu.m_Currtime = new DateTime(2027, 1, 1, 9, 0, 0);
+        menu.DailyChallengeTimer();
+        Assert.True(GameSaves.CanDoChallenge);
+        GameSaves.CanDoChallenge = false;
+        GameSaves.NextDailyChallenge = menu.m_Currtime;
+        menu.m_Currtime = new DateTime(2026, 12, 31, 21, 0, 0);
+        menu.DailyChallengeTimer();
+        Assert.False(GameSaves.CanDoChallenge);
+        Assert.Equal(3, GameSaves.ChallangeDays);
     }
 
     [Fact]

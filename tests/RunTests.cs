@@ -365,7 +365,12 @@ public class RunTests : GameTest
         Assert.False(Shown("PauseMenu"));
         Assert.True(Logic.m_Score > score);
 
-        Host.Escape();
+        // The back key held for three frames goes back once and does not quit in the menu.
+        for (int i = 0; i < 3; i++)
+        {
+            Input.SetKey(KeyCode.Escape);
+            Engine.Frame(Host.FrameTime);
+        }
         Assert.False(Engine.quit);
         Assert.True(Shown("MainMenu"));
         Assert.False(GameSaves.GameStart);

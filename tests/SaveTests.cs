@@ -46,5 +46,7 @@ public class SaveTests
             new BinaryFormatter().Serialize(file, new System.Collections.Generic.List<int> { 1 });
 
         Assert.Throws<SerializationException>(() => GameSaves.Load());
+        // The refused file is closed, so a save can replace it.
+        GameSaves.Save();
     }
 }

@@ -104,17 +104,18 @@ namespace UnityEngine
         public Vector2 position;
     }
 
-    /// <summary>Input of the coming frame; the host sets it, the engine clears it after the frame.</summary>
+    /// <summary>Input of the coming frame; the host sets it, the engine clears it after the frame.
+    /// A key held over several frames is down only in the first of them.</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
         public static Touch[] touches { get; private set; } = new Touch[0];
         public static int touchCount { get { return touches.Length; } }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
 
         public static void SetTouch(TouchPhase phase, Vector2 position) { touches = new[] { new Touch { phase = phase, position = position } }; }
         public static void SetKey(KeyCode key) { keys.Add(key); }
-        internal static void Clear() { touches = new Touch[0]; keys.Clear(); }
+        internal static void Clear() { touches = new Touch[0]; lastKeys = keys; keys = new HashSet<KeyCode>(); }
     }
 
     public class SerializeField : Attribute { }
