@@ -13,7 +13,8 @@ public class SkinChange : MonoBehaviour
 	[Space(10)]
 	private Vector2 SwipeStartPos;
 	/// <summary>
-	/// The swipe threshold, set in Awake, is 10% of screen height on either axis, e.g. 1920 px tall gives 192 px.
+	/// The swipe threshold, set in Awake, is 10% of screen height on either axis, e.g. 1920 px tall
+	/// gives 192 px.
 	/// </summary>
 	private float dragDistance; 
 	public GameObject[] m_Items;
