@@ -47,7 +47,7 @@ public class DailyBonusController : MonoBehaviour
         else
         {
             m_Timer.SetActive(true);
-            InvokeRepeating("CheckTime", 0, (float)1.0);
+            InvokeRepeating("CheckTime", 0, 1.0f);
         }
     }
 
@@ -58,12 +58,11 @@ public class DailyBonusController : MonoBehaviour
 
     void CheckTime()
     {
-        var DailyChestTimer = GameSaves.DailyChestTakeTime;
         // The timer advances its own copy of the time by one second per tick instead of rereading
         // the clock.
-        DateTime Current = Convert.ToDateTime(m_Time);
-        DateTime target = Convert.ToDateTime(DailyChestTimer);
-        Current = Current.AddSeconds(1000000.0 / 1000000.0);
+        DateTime Current = m_Time;
+        DateTime target = GameSaves.DailyChestTakeTime;
+        Current = Current.AddSeconds(1);
         m_Time = Current;
         target = target.AddHours(24);
         string[] timerTime;
@@ -79,7 +78,7 @@ public class DailyBonusController : MonoBehaviour
         // Dropping everything after the first dot keeps "hh:mm:ss" and discards fractional
         // seconds.
         timerTime = remain.ToString().Split('.');
-        m_TimeText.text = timerTime[0].ToString();
+        m_TimeText.text = timerTime[0];
     }
 
     void ShowBonus()
@@ -117,7 +116,7 @@ public class DailyBonusController : MonoBehaviour
         GameSaves.DailyPrizeProgress++;
         GameSaves.Save();
         m_Timer.SetActive(true);
-        InvokeRepeating("CheckTime", 0, (float)1.0);
+        InvokeRepeating("CheckTime", 0, 1.0f);
         MainMenu_Controller.instance.MoneyManager();
     }
 }
