@@ -80,8 +80,8 @@ public class GameMenu_Controller : MonoBehaviour
         // Fill is progress over target: 30 of 120 gives 0.25; a target of 0 yields infinity or
         // NaN.
         _MissionsGameobject[0].fillAmount = GameSaves.Mission1Progress / float.Parse(GameSaves.Mission1[2]);
-        _MissionsGameobject[1].fillAmount = (float)GameSaves.Mission2Progress / float.Parse(GameSaves.Mission2[2]);
-        _MissionsGameobject[2].fillAmount = (float)GameSaves.Mission3Progress / float.Parse(GameSaves.Mission3[3]);
+        _MissionsGameobject[1].fillAmount = GameSaves.Mission2Progress / float.Parse(GameSaves.Mission2[2]);
+        _MissionsGameobject[2].fillAmount = GameSaves.Mission3Progress / float.Parse(GameSaves.Mission3[3]);
         MissionCancellerActive();
     }
     public void BackToMainMenu()
@@ -95,12 +95,10 @@ public class GameMenu_Controller : MonoBehaviour
     public void ChallengePrizes(int _ID)
     {
         GameSaves.ChallengePrizeGiver = false;
-        int prizeAmount = 0;
         // Random.Range with ints excludes the upper bound, so the prize is 50 to 99 coins.
-        prizeAmount = Random.Range(50, 100);
+        int prizeAmount = Random.Range(50, 100);
         GameSaves.Coins += prizeAmount;
-        string CurrencyName = "Coins";
-        m_ChallengePrizeText.text = "You got " + prizeAmount.ToString() + " " + CurrencyName;
+        m_ChallengePrizeText.text = "You got " + prizeAmount.ToString() + " Coins";
         GameOver.gameObject.SetActive(false);
         m_ChallengePrizePopUp.gameObject.SetActive(true);
     }
@@ -194,15 +192,15 @@ public class GameMenu_Controller : MonoBehaviour
         if (_ID1 == 0)
         {
             // Shows remaining time: 3 of 10 seconds used gives a fill of 0.7.
-            m_MagnetTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum); ;
+            m_MagnetTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum);
         }
         if (_ID1 == 1)
         {
-            m_ShieldTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum); ;
+            m_ShieldTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum);
         }
         if (_ID1 == 2)
         {
-            m_x2ScoreTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum); ;
+            m_x2ScoreTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum);
         }
     }
 

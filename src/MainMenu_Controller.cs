@@ -522,8 +522,7 @@ public class MainMenu_Controller : MonoBehaviour {
 
     public DateTime CurrentTimeChecker()
     {
-        DateTime _CurrTime = DateTime.Now;
-        return _CurrTime;
+        return DateTime.Now;
     }
 
     public void MissionTexts()
@@ -533,11 +532,10 @@ public class MainMenu_Controller : MonoBehaviour {
         m_Mission3.text = GameSaves.Mission3[4];
 
         // The target is parsed from the saved strings. A target of zero gives an infinite or NaN
-        // fill. Mission 1 divides without the float cast, but float.Parse still makes the division
-        // floating point.
+        // fill.
         m_Mission1Image.fillAmount = GameSaves.Mission1Progress / float.Parse(GameSaves.Mission1[2]);
-        m_Mission2Image.fillAmount = (float)GameSaves.Mission2Progress / float.Parse(GameSaves.Mission2[2]);
-        m_Mission3Image.fillAmount = (float)GameSaves.Mission3Progress / float.Parse(GameSaves.Mission3[3]);
+        m_Mission2Image.fillAmount = GameSaves.Mission2Progress / float.Parse(GameSaves.Mission2[2]);
+        m_Mission3Image.fillAmount = GameSaves.Mission3Progress / float.Parse(GameSaves.Mission3[3]);
     }
 
     public void MissionChanger()
