@@ -123,17 +123,17 @@ public class GameMenu_Controller : MonoBehaviour
         m_IsPaused = false;
     }
 
-    public void GotCoin(int m_coin)
+    public void GotCoin(int _Coin)
     {
-        m_Coins += m_coin;
+        m_Coins += _Coin;
         text_Coin.text = m_Coins.ToString();
     }
 
 
-    public void Score(float m_Score)
+    public void Score(float _Score)
     {
-        text_Score.text = m_Score.ToString();
-        m_finalScore = m_Score;
+        text_Score.text = _Score.ToString();
+        m_finalScore = _Score;
     }
 
     public void Restart()
@@ -152,53 +152,53 @@ public class GameMenu_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// _ID1 picks the timer (0 magnet, 1 shield, 2 double score) and _ID2 is 1 to show it or 0 to
-    /// hide it; other values do nothing.
+    /// _TimerID picks the timer (0 magnet, 1 shield, 2 double score) and _Show is 1 to show it or 0
+    /// to hide it; other values do nothing.
     /// </summary>
-    public void PowerUpTimerController(int _ID1, int _ID2)
+    public void PowerUpTimerController(int _TimerID, int _Show)
     {
         //Magnet Timer
-        if (_ID1 == 0 && _ID2 == 0)
+        if (_TimerID == 0 && _Show == 0)
         {
             m_MagnetTimer.SetActive(false);
         }
-        if (_ID1 == 0 && _ID2 == 1)
+        if (_TimerID == 0 && _Show == 1)
         {
             m_MagnetTimer.SetActive(true);
         }
         //Shield Timer
-        if (_ID1 == 1 && _ID2 == 0)
+        if (_TimerID == 1 && _Show == 0)
         {
             m_ShieldTimer.SetActive(false);
         }
-        if (_ID1 == 1 && _ID2 == 1)
+        if (_TimerID == 1 && _Show == 1)
         {
             m_ShieldTimer.SetActive(true);
         }
 
         //x2 Timer
-        if (_ID1 == 2 && _ID2 == 0)
+        if (_TimerID == 2 && _Show == 0)
         {
             m_x2ScoreTimer.SetActive(false);
         }
-        if (_ID1 == 2 && _ID2 == 1)
+        if (_TimerID == 2 && _Show == 1)
         {
             m_x2ScoreTimer.SetActive(true);
         }
     }
 
-    public void TimerFill(int _ID1, float _Current, float _Maximum)
+    public void TimerFill(int _TimerID, float _Current, float _Maximum)
     {
-        if (_ID1 == 0)
+        if (_TimerID == 0)
         {
             // Shows remaining time: 3 of 10 seconds used gives a fill of 0.7.
             m_MagnetTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum);
         }
-        if (_ID1 == 1)
+        if (_TimerID == 1)
         {
             m_ShieldTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum);
         }
-        if (_ID1 == 2)
+        if (_TimerID == 2)
         {
             m_x2ScoreTimer.transform.GetChild(0).GetComponent<Image>().fillAmount = 1 - (_Current / _Maximum);
         }
