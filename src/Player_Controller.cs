@@ -73,7 +73,7 @@ public class Player_Controller : MonoBehaviour
     [HideInInspector]
     public Vector3 m_GroundPosition, m_RoadPosition;
 
-    private bool _timer;
+    private bool _CanSwipe;
     private float _TapTimer;
     private Vector2 _LastTouch;
     private float _type2;
@@ -86,7 +86,7 @@ public class Player_Controller : MonoBehaviour
     void Start()
     {
         _TapTimer = 0f;
-        _timer = true;
+        _CanSwipe = true;
         _LastTouch = new Vector2();
         body = GetComponent<Rigidbody>();
         anim = GetComponent<Animator>();
@@ -372,7 +372,7 @@ public class Player_Controller : MonoBehaviour
 
                     // double-tap, Punch
 
-                    _timer = true;
+                    _CanSwipe = true;
                     // Second tap within 0.3 s and within dragDistance horizontally of the first
                     // counts as a double tap.
                     if (_TapTimer <= 0.3f && Mathf.Abs(_LastTouch.x - SwipeStartPos.x) < dragDistance)
@@ -392,8 +392,8 @@ public class Player_Controller : MonoBehaviour
 
                     if (Mathf.Abs(touch.position.x - SwipeStartPos.x) > dragDistance || Mathf.Abs(touch.position.y - SwipeStartPos.y) > dragDistance)
                     {
-                        // _timer lets only one swipe through per touch until a new touch begins.
-                        if (_timer)
+                        // _CanSwipe lets only one swipe through per touch until a new touch begins.
+                        if (_CanSwipe)
                         {
                             // The dominant axis decides. A diagonal with the larger x travel is a
                             // lane change.
@@ -401,7 +401,7 @@ public class Player_Controller : MonoBehaviour
                             {
                                 if (touch.position.x > SwipeStartPos.x)
                                 {
-                                    _timer = false;
+                                    _CanSwipe = false;
                                     Swipe(2); // right
                                     anim.Play("Right");
                                     // Clearing the last tap stops a swipe's start from pairing
@@ -410,7 +410,7 @@ public class Player_Controller : MonoBehaviour
                                 }
                                 else
                                 {
-                                    _timer = false;
+                                    _CanSwipe = false;
                                     Swipe(3); // left
                                     anim.Play("Left");
                                     _LastTouch = new Vector3();
@@ -422,14 +422,14 @@ public class Player_Controller : MonoBehaviour
                                 // pushes the runner down.
                                 if (touch.position.y > SwipeStartPos.y && m_Grounded)
                                 {
-                                    _timer = false;
+                                    _CanSwipe = false;
                                     Swipe(0); // jump
                                     anim.Play("Jump");
                                     _LastTouch = new Vector3();
                                 }
                                 else
                                 {
-                                    _timer = false;
+                                    _CanSwipe = false;
                                     Swipe(1); // crouch
                                     _LastTouch = new Vector3();
                                 }
