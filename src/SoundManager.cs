@@ -238,17 +238,17 @@ public class SoundManager : MonoBehaviour
         m_MagnetPickup.source.PlayOneShot(m_MagnetPickup.clip[0]);
         m_MagnetLoop.source.Play();
         // Raises the loop volume every 0.1 s until MagnetDefSoundVolume.
-        InvokeRepeating("LoopMagnetFadeOut", 0f, 0.1f);
+        InvokeRepeating("LoopMagnetFadeIn", 0f, 0.1f);
     }
 
     public void StopMagnetLoop()
     {
-        CancelInvoke("LoopMagnetFadeOut");
+        CancelInvoke("LoopMagnetFadeIn");
         m_MagnetLoop.source.volume = 0;
         m_MagnetLoop.source.Stop();
     }
 
-    public void LoopMagnetFadeOut()
+    public void LoopMagnetFadeIn()
     {
         if (!isSoundOn)
         {
@@ -259,7 +259,7 @@ public class SoundManager : MonoBehaviour
         if (m_MagnetLoop.source.volume >= MagnetDefSoundVolume)
         {
             m_MagnetLoop.source.volume = MagnetDefSoundVolume;
-            CancelInvoke("LoopMagnetFadeOut");
+            CancelInvoke("LoopMagnetFadeIn");
             return;
         }
 
