@@ -23,26 +23,26 @@ public class CSVReader : MonoBehaviour
     public static string[] Challenge(string challenge)
     {
         string[] Row = challenge.Split('\n');
-        string[] branch = Row[Random.Range(0, Row.Length)].Split('_');
-        return branch;
+        string[] col = Row[Random.Range(0, Row.Length)].Split('_');
+        return col;
     }
 
     public static string[] MissionType1(string mission)
     {
-        string[] branch = mission.Split('_');
-        return branch;
+        string[] col = mission.Split('_');
+        return col;
     }
 
     public static string[] MissionType2(string mission)
     {
-        string[] branch = mission.Split('_');
-        return branch;
+        string[] col = mission.Split('_');
+        return col;
     }
 
     public static string[] MissionType3(string mission)
     {
-        string[] branch = mission.Split('_');
-        return branch;
+        string[] col = mission.Split('_');
+        return col;
     }
 
     /// <summary>

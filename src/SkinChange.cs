@@ -183,9 +183,9 @@ public class SkinChange : MonoBehaviour
 	/// <summary>
 	/// Moves the 3D skin row 2.5 units per step: false shifts left, true shifts right.
 	/// </summary>
-	public void SwitchCharPic(bool _ID)
+	public void SwitchCharPic(bool _Right)
 	{
-		if(!_ID)
+		if(!_Right)
 		{
 			_Skins.transform.position = new Vector3(_Skins.transform.position.x - 2.5f, _Skins.transform.position.y , _Skins.transform.position.z);
 		}
