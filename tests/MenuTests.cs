@@ -8,7 +8,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J1_SplashShowsThreeSecondsThenTheGameSceneLoads()
+    public void SplashShowsThreeSecondsThenTheGameSceneLoads()
     {
         Host.Start(folder, 1);
         Host.Wait(2.9f);
@@ -20,7 +20,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_FirstLaunchMakesAProfileAndALaterLaunchRestoresIt()
+    public void FirstLaunchMakesAProfileAndALaterLaunchRestoresIt()
     {
         Launch();
         Assert.True(File.Exists(folder + "/playerinfo.txt"));
@@ -44,7 +44,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_SoundAndMusicSwitchAndTheIconsFollowAtTheNextLaunch()
+    public void SoundAndMusicSwitchAndTheIconsFollowAtTheNextLaunch()
     {
         Launch();
         AudioSource music = Obj("Music").GetComponent<AudioSource>();
@@ -63,7 +63,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_SwipesMoveTheCarouselOneStepAtATimeWithinItsEnds()
+    public void SwipesMoveTheCarouselOneStepAtATimeWithinItsEnds()
     {
         Launch();
         SkinChange carousel = Host.Find<SkinChange>();
@@ -91,7 +91,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_BuyingSelectingAndTooFewCoins()
+    public void BuyingSelectingAndTooFewCoins()
     {
         Launch();
         Host.Swipe("left");
@@ -118,7 +118,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_ShopUpgradesUpToTheLastLevel()
+    public void ShopUpgradesUpToTheLastLevel()
     {
         Launch();
         Host.Click("Shop.ShopController", 2);
@@ -151,7 +151,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_BackReturnsToTheMenu()
+    public void BackReturnsToTheMenu()
     {
         Launch();
         Obj("MainMenu").SetActive(false);
@@ -160,7 +160,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_SkippingMissionsAndDrawingANewSet()
+    public void SkippingMissionsAndDrawingANewSet()
     {
         Launch();
         Assert.Equal(GameSaves.Mission3[4], Text("Mission3"));
@@ -189,7 +189,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_ChallengeDayRules()
+    public void ChallengeDayRules()
     {
         Launch();
         GameSaves.CanDoChallenge = false;
@@ -227,7 +227,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_DailyBonusADayLaterIsShownAndClaimed()
+    public void DailyBonusADayLaterIsShownAndClaimed()
     {
         Launch();
         Assert.True(Shown("Gifts"));
@@ -244,7 +244,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_UnderADayCountsDownAndTwoDaysRestart()
+    public void UnderADayCountsDownAndTwoDaysRestart()
     {
         Launch();
         GameSaves.DailyPrizeProgress = 4;
@@ -260,7 +260,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_TheCountdownEndsInTheNextBonus()
+    public void TheCountdownEndsInTheNextBonus()
     {
         Launch();
         GameSaves.DailyChestTakeTime = DateTime.Now.AddHours(-24).AddSeconds(1.2);
@@ -273,7 +273,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_LeaderboardNeedsSignIn()
+    public void LeaderboardNeedsSignIn()
     {
         Launch();
         Host.Click("MainMenu_Controller.ShowLeaderboard");
@@ -286,7 +286,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J11_EscapeInTheMenuQuits()
+    public void EscapeInTheMenuQuits()
     {
         Launch();
         Host.Escape();

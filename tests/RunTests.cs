@@ -25,7 +25,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J12_ARunShowsTheHudScoresAndScrollsAndBends()
+    public void ARunShowsTheHudScoresAndScrollsAndBends()
     {
         Run();
         RunAt(1);
@@ -43,7 +43,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J13_SwipesSteerJumpSlideAndPushDownAndADoubleTapHeadBumps()
+    public void SwipesSteerJumpSlideAndPushDownAndADoubleTapHeadBumps()
     {
         Player_Controller runner = Run();
         Host.Swipe("left");
@@ -91,7 +91,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J14_PiecesRecycleAheadAndTheRoadSpeedsUp()
+    public void PiecesRecycleAheadAndTheRoadSpeedsUp()
     {
         Run();
         foreach (Transform spawner in UnityEngine.Object.FindObjectsOfType<Spawn_Manager>(false).Select(c => c.transform)
@@ -113,7 +113,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J14_TheTreeFallsAsTheRunnerPassesAndIsClearedAfterGameOver()
+    public void TheTreeFallsAsTheRunnerPassesAndIsClearedAfterGameOver()
     {
         Advertisement.ready = false;
         Run();
@@ -128,7 +128,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J15_CoinsCountWithARisingSoundAndDoubleWithPermanentX2()
+    public void CoinsCountWithARisingSoundAndDoubleWithPermanentX2()
     {
         Run();
         RunAt(1);
@@ -145,7 +145,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J15_AMagnetPullsCoinsForTenSecondsAndComesBack()
+    public void AMagnetPullsCoinsForTenSecondsAndComesBack()
     {
         Run();
         RunAt(2);
@@ -170,7 +170,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J15_TheShieldTimerLastsTenSecondsPlusItsUpgrade()
+    public void TheShieldTimerLastsTenSecondsPlusItsUpgrade()
     {
         Launch();
         GameSaves.ShieldUpgrade = 1;
@@ -192,7 +192,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J15_ChestCoinsFollowTheChestLevelAndX2DoublesTheScore()
+    public void ChestCoinsFollowTheChestLevelAndX2DoublesTheScore()
     {
         Launch();
         GameSaves.ChestUpgrade = 3;
@@ -216,7 +216,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J16_AnObstacleEndsInTheSaveMeOffer()
+    public void AnObstacleEndsInTheSaveMeOffer()
     {
         MeetTheWood(10.6f);
         Assert.True(GameSaves.SaveMe);
@@ -228,7 +228,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J16_AShieldTakesOneHit()
+    public void AShieldTakesOneHit()
     {
         Run();
         RunAt(2);
@@ -241,7 +241,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J16_AHeadBumpBreaksAPuncheableAndASlidePassesUnder()
+    public void AHeadBumpBreaksAPuncheableAndASlidePassesUnder()
     {
         Run();
         RunAt(13);
@@ -263,7 +263,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J16_AFallDownDropsTheGroundAndAContinueRaisesIt()
+    public void AFallDownDropsTheGroundAndAContinueRaisesIt()
     {
         Player_Controller runner = Run();
         RunAt(17.5f);
@@ -282,7 +282,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J17_AFinishedVideoContinuesTheRunShielded()
+    public void AFinishedVideoContinuesTheRunShielded()
     {
         MeetTheWood(11.4f);
         Assert.InRange(Obj("SaveFill").GetComponent<UnityEngine.UI.Image>().fillAmount, 0.15f, 0.25f);
@@ -297,7 +297,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J17_SkippedOrTimedOutOrNoAdEndsTheRun()
+    public void SkippedOrTimedOutOrNoAdEndsTheRun()
     {
         Advertisement.result = ShowResult.Skipped;
         MeetTheWood(11);
@@ -317,7 +317,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J18_GameOverAddsUpTheRunAndSavesIt()
+    public void GameOverAddsUpTheRunAndSavesIt()
     {
         Launch();
         GameSaves.Mission1 = "1_A_1000_Run 1000 m in total".Split('_');
@@ -350,7 +350,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J19_PauseStopsTimeAndEscapeGoesBackToTheMenu()
+    public void PauseStopsTimeAndEscapeGoesBackToTheMenu()
     {
         Run();
         RunAt(1);
@@ -378,7 +378,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J20_RestartStartsANewRunAndMainMenuReturns()
+    public void RestartStartsANewRunAndMainMenuReturns()
     {
         Advertisement.ready = false;
         MeetTheWood(10.6f);
@@ -396,7 +396,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J21_MissionsAndChallengeItemsAreAnnouncedInTheRun()
+    public void MissionsAndChallengeItemsAreAnnouncedInTheRun()
     {
         Launch();
         GameSaves.Mission1 = "1_S_100_Run 100 m in one run".Split('_');
@@ -421,7 +421,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J21_AJumpMissionIsDoneAtTheRunsOwnCountOfJumps()
+    public void AJumpMissionIsDoneAtTheRunsOwnCountOfJumps()
     {
         Launch();
         GameSaves.Mission2Progress = 5;
@@ -438,7 +438,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J21_EachShieldCountsOnceTowardItsMissionOverRuns()
+    public void EachShieldCountsOnceTowardItsMissionOverRuns()
     {
         Advertisement.ready = false;
         Launch();
@@ -461,7 +461,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J8_ChallengeItemsCompleteTheDayAndGameOverPays()
+    public void ChallengeItemsCompleteTheDayAndGameOverPays()
     {
         Launch();
         GameSaves.Challenge = "2_Item_Find 2 golden eggs".Split('_');
@@ -482,7 +482,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J8_ANewDayCountsOnlyItsOwnItems()
+    public void ANewDayCountsOnlyItsOwnItems()
     {
         Launch();
         GameSaves.Challenge = "2_Item_Find 2 golden eggs".Split('_');
@@ -502,7 +502,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J8_AFoundItemStaysForTheDayAndAMissedDayStartsAtZero()
+    public void AFoundItemStaysForTheDayAndAMissedDayStartsAtZero()
     {
         Launch();
         GameSaves.Challenge = "2_Item_Find 2 golden eggs".Split('_');
@@ -523,7 +523,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J8_AfterFiveDaysTheBigPrizeShowsAndPays()
+    public void AfterFiveDaysTheBigPrizeShowsAndPays()
     {
         Launch();
         GameSaves.ChallangeDays = 5;
@@ -536,7 +536,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void J22_TheFrameRateIsDrawn()
+    public void TheFrameRateIsDrawn()
     {
         Launch();
         Host.Wait(3);
