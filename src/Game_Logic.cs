@@ -60,7 +60,7 @@ public class Game_Logic : MonoBehaviour
 
     #endregion
 
-    #region  Update Variables
+    #region  Upgrade Variables
     [SerializeField]
     private float[] MagnetUpgrade;
     [SerializeField]
